@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CompanyH : FormationParent
+{
+    public override void SelectFormation()
+    {
+        base.SelectFormation();
+
+        // Three cells in a row, centred on the anchor.
+        List<Vector2> vec = new List<Vector2>();
+        vec.Add(new Vector2(0, 0));
+        vec.Add(new Vector2(1, 0));
+        vec.Add(new Vector2(-1, 0));
+
+        current.SetFormation(vec, new Vector2(0, 0));
+    }
+}
