@@ -566,7 +566,7 @@ public class scr_Board : MonoBehaviour
                     ParentBase script = b.sprite.GetComponent<ParentBase>();
                     switch (script.eType)
                     {
-                        case ParentBase.ETypeBase.EY:
+                        case ParentBase.ETypeBase.Yankee:
                             if (script.isCaptured)
                             {
                                 SetWinCondition(EWinCondition.EYRelease, !TurnWhite);
@@ -584,7 +584,7 @@ public class scr_Board : MonoBehaviour
                     ParentBase script = b.sprite.GetComponent<ParentBase>();
                     switch (script.eType)
                     {
-                        case ParentBase.ETypeBase.EY:
+                        case ParentBase.ETypeBase.Yankee:
                             SetWinCondition(EWinCondition.EYRelease, TurnWhite);
                             script.isCaptured = false;
                             break;
