@@ -63,6 +63,11 @@ public class Knight : ParentPion
         // entry as the leader.
         formation.Add(this);
 
+        foreach (ParentPion pion in formation)
+        {
+            diffPos.Add(pion.Position - Position);
+        }
+
         SetMove();
     }
     #endregion
@@ -147,7 +152,6 @@ public class Knight : ParentPion
                 Board.pauseInput = true;
                 Data.Instance.SetFormationPosition(Board.FindPos(Position));
 
-                Data.Instance.DiagonalAscendant.SetActive(true);
                 Data.Instance.Horizontal.SetActive(true);
 
                 if (occuped[4] != null && occuped[5] != null)
@@ -173,8 +177,8 @@ public class Knight : ParentPion
                 Board.pauseInput = true;
                 Data.Instance.SetFormationPosition(Board.FindPos(Position));
 
+                Data.Instance.DiagonalDescendant.SetActive(true);
                 Data.Instance.Vertical.SetActive(true);
-                Data.Instance.Horizontal.SetActive(true);
 
                 return;
             }
