@@ -8,8 +8,8 @@ using System.Collections.Generic;
 public class FormationPiece : ParentPion {
 
     /// <summary>
-    /// Shared across all instances: the formation menu and direction buttons are looked up once, by
-    /// the first piece to start.
+    /// Shared across all instances: the formation menu and direction buttons are looked up once a
+    /// scene, by the first piece to start.
     /// </summary>
     private static GameObject Formation;
     private static GameObject[] Direction;
@@ -23,9 +23,9 @@ public class FormationPiece : ParentPion {
     {
         formation = new List<ParentPion>();
 
-        // Only the first instance does the lookup and hides the controls; later pieces reuse the
-        // cached objects.
-        if (Direction == null)
+        // Only the first instance of a scene does the lookup and hides the controls; later pieces
+        // reuse the cached objects.
+        if (Direction == null || Direction[0] == null)
         {
             Direction = new GameObject[4];
 
