@@ -684,11 +684,15 @@ public class scr_Board : MonoBehaviour
             return;
         }
         ParentPion pion = pionObject.GetComponent<ParentPion>();
-        // OnDeath may move or replace the object at this square, so the board cell is read again
-        // before it is recorded and disabled.
+        // OnDeath may move the piece away (a respawn), so the board cell is read again: a piece
+        // that left it stays in play, and only one still there is recorded and disabled.
         pion.OnDeath();
 
         pionObject = Board[(int)CasePos.x, (int)CasePos.y];
+        if (pionObject == null)
+        {
+            return;
+        }
         BoardPions.Remove(pion);
         Killed.Add(pionObject);
 
