@@ -486,8 +486,8 @@ public class scr_Board : MonoBehaviour
                     }
                     else if (posSalveShoot.Contains(touchedCase))
                     {
-                        // Targets are cleared before Shoot, so any targets Shoot adds through
-                        // AddCase survive into the new list.
+                        // Targets are cleared before Shoot; ResetMove clears them again once it
+                        // has fired.
                         posSalveShoot = new List<Vector2>();
                         ((Component)Selected).GetComponent<SalvoPiece>().Shoot(touchedCase);
                     }
@@ -670,6 +670,7 @@ public class scr_Board : MonoBehaviour
         Formation.SetActive(false);
 
         BSalvePos = CaseNull;
+        posSalveShoot.Clear();
 
         Selected = null;
         selectedW = null;
