@@ -75,7 +75,7 @@ public class Pawn : ParentPion
                 // to check for a friendly pawn beside this one on sideways moves.
                 Vector2 pos4 = Position + GetModify(directions[i], -2);
 
-                if (i > 0 && j < 1)
+                if (i > 0 && j < 1 && Board.CheckCase(pos4))
                 {
                     GameObject result2 = Board.GetObject(pos4);
 
