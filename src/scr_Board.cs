@@ -630,12 +630,13 @@ public class scr_Board : MonoBehaviour
         Bases.Add(new Base(CasePos, Object));
     }
     /// <summary>
-    /// Clears all move, kill and special marks and all three target grids.
+    /// Clears all move, kill and special marks, all three target grids and the special square.
     /// </summary>
     public void DeleteMarked()
     {
         GameObject[] allObject = GameObject.FindGameObjectsWithTag("Mark");
         CanSpecial = false;
+        Special = CaseNull;
 
         foreach (GameObject Object in allObject)
         {
@@ -852,7 +853,7 @@ public class scr_Board : MonoBehaviour
         else
         {
             // The last branch covers eBlue: only one special square is kept, and a repeat on the
-            // same square is ignored.
+            // same square is ignored until DeleteMarked clears it.
             if (Special != CasePos)
             {
                 Special = CasePos;
