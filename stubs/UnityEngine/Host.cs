@@ -82,7 +82,7 @@ namespace UnityEngine
         /// <summary>Runs Awake, once, on each behaviour of g and its children that is active in the hierarchy.</summary>
         internal static void Wake(GameObject g)
         {
-            if (loading || !g.activeInHierarchy) return;
+            if (loading || !g || !g.activeInHierarchy) return;
             foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().Where(b => !b.awoken).ToArray())
             {
                 b.awoken = true;
