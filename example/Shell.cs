@@ -81,6 +81,13 @@ public static class Shell
         return (piece, mark);
     }
 
+    /// <summary>The two characters that the screen prints for board square X,Y.</summary>
+    public static string Cell(int x, int y)
+    {
+        (GameObject piece, GameObject mark) = At(new Vector2(x, y));
+        return $"{(piece ? piece.name[0] : ' ')}{(mark ? mark.name[0] : ' ')}";
+    }
+
     private static Vector2 Cell(Vector2 pixel) =>
         new Vector2(Mathf.Floor(pixel.x / (Screen.width / 30f)), Mathf.Floor((Screen.height - pixel.y) / (Screen.height / 20f)));
 
@@ -94,10 +101,7 @@ public static class Shell
         {
             screen.Append(row >= 1 && row <= 18 ? (row - 1).ToString().PadLeft(2) + " " : "   ");
             for (int column = 0; column < 30; column++)
-            {
-                (GameObject piece, GameObject mark) = At(new Vector2(column - 1, row - 1));
-                screen.Append(piece ? piece.name[0] : ' ').Append(mark ? mark.name[0] : ' ');
-            }
+                screen.Append(Cell(column - 1, row - 1));
             screen.AppendLine();
         }
         Camera camera = UnityEngine.Object.FindObjectOfType<Camera>();
