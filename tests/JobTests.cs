@@ -355,11 +355,11 @@ public class JobTests
     public void Job20_BasesDarkenLightenAndTheCapitalCounts()
     {
         scr_Board board = Start();
-        Image bas = board.Bases[2].sprite.GetComponent<Image>();
+        Image baseImage = board.Bases[2].sprite.GetComponent<Image>();
         Run("click 7 16", "click 7 14");
-        Assert.Equal(new Color(0.5f, 0.5f, 0.5f), bas.color);
+        Assert.Equal(new Color(0.5f, 0.5f, 0.5f), baseImage.color);
         Run("click 25 1", "click 25 2", "click 7 14", "click 7 13");
-        Assert.Equal(new Color(0.8f, 0.8f, 0.8f), bas.color);
+        Assert.Equal(new Color(0.8f, 0.8f, 0.8f), baseImage.color);
 
         Run("click 25 2", "click 25 3");
         Place(Piece.Queen, true, 5, 11);

@@ -80,7 +80,6 @@ public class RuleTests
         Place(Piece.Pawn, true, 0, 0);
         Place(Piece.Pawn, true, 27, 0);
         ParentPion bomb = Place(Piece.Bomb, false, 13, 8);
-        Run("click 13 10");
         Place(Piece.Queen, true, 13, 10);
         Run("click 13 10", "click 13 8");
         Assert.False(bomb.gameObject.activeSelf);
