@@ -95,7 +95,7 @@ public static class Shell
     {
         StringBuilder screen = new StringBuilder("     ");
         for (int x = 0; x < 28; x++)
-            screen.Append(x.ToString().PadLeft(2));
+            screen.Append(x.ToString().PadRight(2));
         screen.AppendLine();
         for (int row = 0; row < 20; row++)
         {

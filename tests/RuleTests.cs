@@ -6,6 +6,18 @@ using static Game;
 public class RuleTests
 {
     [Fact]
+    public void EachRulerNumberBeginsOverItsSquaresPiece()
+    {
+        Start();
+        string[] lines = Shell.Print().Split('\n');
+        for (int x = 0; x < 28; x++)
+        {
+            Assert.StartsWith(x.ToString(), lines[0].Substring(5 + 2 * x));
+            Assert.Equal(Cell(x, 16)[0], lines[18][5 + 2 * x]);
+        }
+    }
+
+    [Fact]
     public void AnUncommandedPieceMovesLightlyAndCannotCapture()
     {
         Start();
