@@ -158,7 +158,9 @@ public class SalvoPiece : ParentPion
         }
 
         // One salvo ends the turn after every listed cell is resolved.
+        Board.Turn[Board.TurnWhite ? 0 : 1].SetActive(false);
         Board.TurnWhite = !Board.TurnWhite;
+        Board.Turn[Board.TurnWhite ? 0 : 1].SetActive(true);
         Board.ResetMove();
     }
 

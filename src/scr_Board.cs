@@ -463,9 +463,9 @@ public class scr_Board : MonoBehaviour
                     if (CanSpecial && Special == touchedCase)
                     {
                         Selected.OnSpecial();
-                        // A special move flips TurnWhite but not the Turn indicators, unlike
-                        // Action.
+                        Turn[TurnWhite ? 0 : 1].SetActive(false);
                         TurnWhite = !TurnWhite;
+                        Turn[TurnWhite ? 0 : 1].SetActive(true);
                         ResetMove();
                     }
                     else if (CanGo[(int)touchedCase.x, (int)touchedCase.y])

@@ -270,6 +270,7 @@ public class JobTests
         Assert.Null(At(11, 12));
         Assert.Null(At(12, 12));
         Assert.False(board.TurnWhite);
+        Assert.True(Shown("TurnBlack") && !Shown("TurnWhite"));
 
         Run("click 25 1", "click 25 2");
         ParentPion[] group = new[] { (13, 9), (12, 9), (14, 9) }.Select(p => Place(Piece.Salvo, true, p.Item1, p.Item2)).ToArray();
@@ -301,6 +302,7 @@ public class JobTests
                 Assert.Null(At(x, y));
         Assert.IsType<Neutralizer>(At(0, 17).GetComponent<ParentPion>());
         Assert.IsType<Bomb>(At(27, 17).GetComponent<ParentPion>());
+        Assert.True(Shown("TurnBlack") && !Shown("TurnWhite"));
     }
 
     [Fact]
