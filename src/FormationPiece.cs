@@ -122,7 +122,8 @@ public class FormationPiece : ParentPion {
 
     private void GetDeplacement()
     {
-        // This piece joins the group so its own moves are checked like every member's.
+        // This piece joins the group once, so its own moves are checked like every member's.
+        formation.Remove(this);
         formation.Add(this);
 
         for (int dir = 0; dir < 8; dir++)

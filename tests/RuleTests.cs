@@ -73,6 +73,9 @@ public class RuleTests
 
         Run("click 25 1", "click 25 2", "click 14 16", "press CompanyH", "press Up");
         Assert.Equal(new[] { "F~", "Z ", " +" }, new[] { Cell(14, 16), Cell(14, 15), Cell(14, 17) });
+        Run("click 14 17");
+        Assert.Equal(new[] { "F ", "F ", "F ", "  " }, new[] { Cell(13, 17), Cell(14, 17), Cell(15, 17), Cell(14, 16) });
+        Assert.True(Shown("TurnBlack"));
     }
 
     [Fact]
