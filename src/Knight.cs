@@ -261,7 +261,7 @@ public class Knight : ParentPion
 
                 pos[i] = posAndDirOrigin.pos + GetModify(i, 0) + diffPos[j];
 
-                if (!CheckChess(pos[i])) { continue; }
+                if (!CheckChess(pos[i])) { stopAttack = new[] { true, true }; stopAttack2 = new[] { true, true }; continue; }
 
                 // First shape: two steps straight, then one step sideways.
                 for (int k = 0; k < 2; k++)
@@ -344,7 +344,7 @@ public class Knight : ParentPion
 
                     if (!CheckChess(secondPos))
                     {
-                        stopAttack2[k] = false;
+                        stopAttack2[k] = true;
                         continue;
                     }
 
@@ -377,6 +377,7 @@ public class Knight : ParentPion
                         }
                         else if (obj != null)
                         {
+                            stopAttack2[k] = true;
                             continue;
                         }
 

@@ -62,6 +62,19 @@ public class RuleTests
     }
 
     [Fact]
+    public void AKnightLineIsNotOfferedAJumpThatAMemberCannotMake()
+    {
+        scr_Board board = Start();
+        foreach (int x in new[] { 5, 6, 7, 25, 26, 27 })
+            Place(Piece.Knight, true, x, 10);
+        Place(Piece.Pawn, true, 9, 11);
+        Run("click 6 10");
+        Assert.Equal(new[] { "  ", " +", " +" }, new[] { Cell(8, 11), Cell(4, 11), Cell(7, 12) });
+        Run("click 6 10", "click 26 10");
+        Assert.Equal(new[] { "  ", " ." }, new[] { Cell(27, 12), Cell(25, 12) });
+    }
+
+    [Fact]
     public void AnUncommandedPrinceMovesAloneAndATemplateMustCoverIt()
     {
         Start();
