@@ -64,7 +64,7 @@ public class RuleTests
     [Fact]
     public void AKnightLineIsNotOfferedAJumpThatAMemberCannotMake()
     {
-        scr_Board board = Start();
+        Start();
         foreach (int x in new[] { 5, 6, 7, 25, 26, 27 })
             Place(Piece.Knight, true, x, 10);
         Place(Piece.Pawn, true, 9, 11);
