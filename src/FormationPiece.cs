@@ -155,12 +155,13 @@ public class FormationPiece : ParentPion {
                         ParentPion target = o.GetComponent<ParentPion>();
                         if (target != null)
                         {
-                            // A capture is marked only for a lone piece on its first step; a group
-                            // never captures.
+                            // A capture is marked only for a lone piece on its first step, and it
+                            // ends that direction; a group never captures.
                             if (target.IsWhite != IsWhite && i == 0 && formation.Count == 1)
                             {
                                 Board.AddCase(caseToCheck, scr_Board.EColor.eBlack);
                                 wait = true;
+                                valid = false;
                             }
                             else if (!formation.Contains(target))
                             {

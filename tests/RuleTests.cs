@@ -79,8 +79,10 @@ public class RuleTests
     {
         Start();
         Place(Piece.Prince, true, 3, 10);
+        Place(Piece.Pawn, false, 2, 10);
         Run("click 3 10");
         Assert.False(Shown("Formation"));
+        Assert.Equal(new[] { "p ", "  " }, new[] { Cell(2, 10), Cell(1, 10) });
         Run("click 3 9");
         Assert.Equal("F ", Cell(3, 9));
 
