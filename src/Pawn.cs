@@ -52,6 +52,8 @@ public class Pawn : ParentPion
     public override void OnSelect()
     {
         oldPos = Position;
+        // A friendly pawn in front seen by an earlier selection gives no extra range now.
+        range = firstPlay ? 2 : 1;
 
         // Index 0 is this pawn's forward direction, index 1 is backward (its capture direction),
         // and 2 and 3 are right and left.

@@ -131,6 +131,11 @@ public class JobTests
         Run("click 10 7");
         Assert.False(black.gameObject.activeSelf);
         Assert.Equal("P ", Cell(10, 7));
+
+        Run("click 10 5", "click 11 6", "click 10 7");
+        Assert.Equal(" .", Cell(10, 5));
+        Run("click 2 10", "click 10 8", "click 10 9", "click 25 2", "click 26 2", "click 10 7");
+        Assert.Equal(new[] { " +", "  " }, new[] { Cell(10, 6), Cell(10, 5) });
     }
 
     [Fact]
