@@ -367,6 +367,8 @@ public class scr_Board : MonoBehaviour
         SpecialMap.gameObject.SetActive(false);
 
         posSalveShoot = new List<Vector2>();
+        Special = CaseNull;
+        BSalvePos = CaseNull;
     }
     /// <summary>
     /// Must run after the pieces are placed. Neutralizers go first, then both command maps, because

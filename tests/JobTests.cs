@@ -80,7 +80,7 @@ public class JobTests
         Assert.Equal(" .", Cell(2, 15));
         Assert.True(Shown("Alert"));
 
-        Run("click 2 10");
+        Run("click 0 0");
         Assert.Null(board.Selected);
         Assert.Equal(Data.Instance.white, pawn.color);
         Assert.Equal("  ", Cell(2, 15));
