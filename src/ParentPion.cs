@@ -70,8 +70,8 @@ public abstract class ParentPion : MonoBehaviour
         Vector2 diff = Position - lastPosition;
         formation.Remove(this);
 
-        // Members are removed once moved or captured with; a member whose target holds a friendly
-        // piece stays for another pass, and the loop only ends once that square empties.
+        // Members are removed once moved, captured with or blocked; a member whose target holds
+        // another member stays for another pass, and the loop only ends once that square empties.
         while (formation.Count > 0)
         {
             List<ParentPion> temp = new List<ParentPion>();
@@ -88,8 +88,12 @@ public abstract class ParentPion : MonoBehaviour
                 {
                     ParentPion parent = obj.GetComponent<ParentPion>();
 
-                    // Assumes any object on the target square carries a ParentPion.
-                    if (parent.IsWhite != IsWhite)
+                    // A wall or a friendly piece outside the group keeps this member where it is.
+                    if (parent == null || (parent.IsWhite == IsWhite && !formation.Contains(parent)))
+                    {
+                        temp.Add(formation[i]);
+                    }
+                    else if (parent.IsWhite != IsWhite)
                     {
                         Board.Action(newPos, true, true, formation[i], true);
                         temp.Add(formation[i]);
