@@ -234,7 +234,7 @@ public class Knight : ParentPion
     /// </summary>
     PosAndDir[] GetKnight(PosAndDir posAndDirOrigin, bool canAttack)
     {
-        PosAndDir[] result = new PosAndDir[8];
+        PosAndDir[] result = new PosAndDir[16];
         for (int i = 0; i < result.GetLength(0); i++)
         {
             result[i] = new PosAndDir();
@@ -315,12 +315,11 @@ public class Knight : ParentPion
 
                         if (isFront && !stopRun[k])
                         {
-                            // Slots i+k overlap between neighbouring directions, so a later
-                            // direction can overwrite an earlier landing.
-                            result[i + k].pos = secondPos;
-                            result[i + k].dir = i;
-                            result[i + k].secondDir = k;
-                            result[i + k].secondMove = true;
+                            // Each branch has a slot of its own, 0 to 7 for the first shape.
+                            result[2 * i + k].pos = secondPos;
+                            result[2 * i + k].dir = i;
+                            result[2 * i + k].secondDir = k;
+                            result[2 * i + k].secondMove = true;
                         }
                     }
                 }
@@ -331,12 +330,8 @@ public class Knight : ParentPion
                     if (isFront && stopAttack2[k]) { continue; }
                     if (!canAttack && (k != posAndDirOrigin.secondDir || posAndDirOrigin.secondMove)) { continue; }
 
-                    // Maps this branch to result slot i-1 or i+2; -1 becomes slot 7.
-                    int dir = k != 0 ? i + k + 1 : i + k - 1;
-                    if (dir < 0)
-                    {
-                        dir = 7;
-                    }
+                    // Maps this branch to a result slot of its own, 8 to 15.
+                    int dir = 8 + 2 * i + k;
 
                     Vector2 secondPos = pos[i];
 
