@@ -587,7 +587,7 @@ public class scr_Board : MonoBehaviour
                     switch (script.eType)
                     {
                         case ParentBase.ETypeBase.Yankee:
-                            SetWinCondition(EWinCondition.EYRelease, TurnWhite);
+                            SetWinCondition(EWinCondition.EYRelease, Selected.IsWhite);
                             script.isCaptured = false;
                             break;
                     }

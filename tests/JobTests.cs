@@ -368,11 +368,11 @@ public class JobTests
         Run("click 25 1", "click 25 2", "click 7 14", "click 7 13");
         Assert.Equal(new Color(0.8f, 0.8f, 0.8f), baseImage.color);
 
-        Run("click 25 2", "click 25 3");
         Place(Piece.Queen, true, 5, 11);
         ParentPion flag = Place(Piece.Flag, true, 13, 9);
         Place(Piece.Queen, false, 13, 7);
-        Run("click 5 11", "click 4 12", "click 13 7", "click 13 9");
+        Place(Piece.Bomb, false, 4, 11);
+        Run("click 4 11", "click 4 12", "click 5 11", "click 4 12", "click 13 7", "click 13 9");
         Assert.False(flag.gameObject.activeSelf);
         Assert.False(Shown("BlackWins"));
     }
