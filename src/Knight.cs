@@ -302,7 +302,7 @@ public class Knight : ParentPion
                     }
                     else
                     {
-                        if (!obj && isFront != false)
+                        if (!obj && isFront)
                         {
                             if (canAttack) { Board.AddCase(secondPos, scr_Board.EColor.eOrangeIntense); }
                             else { Board.AddCase(secondPos, scr_Board.EColor.eOrangeLight); }
@@ -365,7 +365,7 @@ public class Knight : ParentPion
                     }
                     else
                     {
-                        if (!obj && isFront != false)
+                        if (!obj && isFront)
                         {
                             if (canAttack) { Board.AddCase(secondPos, scr_Board.EColor.eOrangeIntense); }
                             else { Board.AddCase(secondPos, scr_Board.EColor.eOrangeLight); }

@@ -247,7 +247,7 @@ public class scr_Board : MonoBehaviour
 
                     if (testedPion)
                     {
-                        if (pion.IsWhite == testedPion.IsWhite && ((Component)testedPion).GetComponent<FormationPiece>() != null)
+                        if (pion.IsWhite == testedPion.IsWhite && testedPion.GetComponent<FormationPiece>() != null)
                         {
                             if (!isCommanded[(int)testedPosition.x, (int)testedPosition.y, testedPion.IsWhite ? 0 : 1])
                             {
@@ -438,7 +438,7 @@ public class scr_Board : MonoBehaviour
                     {
                         Selected = pion;
 
-                        Image img = ((Component)Selected).GetComponent<Image>();
+                        Image img = Selected.GetComponent<Image>();
                         img.color = TurnWhite ? Data.Instance.whiteSelected : Data.Instance.blackSelected;
 
                         // Neutralization is read from the opponent's layer (TurnWhite ? 1 : 0),
@@ -484,14 +484,14 @@ public class scr_Board : MonoBehaviour
                     }
                     else if (touchedCase == BSalvePos)
                     {
-                        ((Component)Selected).GetComponent<SalvoPiece>().SetSalve();
+                        Selected.GetComponent<SalvoPiece>().SetSalve();
                     }
                     else if (posSalveShoot.Contains(touchedCase))
                     {
                         // Targets are cleared before Shoot; ResetMove clears them again once it
                         // has fired.
                         posSalveShoot = new List<Vector2>();
-                        ((Component)Selected).GetComponent<SalvoPiece>().Shoot(touchedCase);
+                        Selected.GetComponent<SalvoPiece>().Shoot(touchedCase);
                     }
                     else
                     {
@@ -548,7 +548,7 @@ public class scr_Board : MonoBehaviour
                 Board[x, y] = Board[oldX, oldY];
                 Board[oldX, oldY] = null;
 
-                ((Component)Selected).gameObject.transform.position = FindPos(position);
+                Selected.gameObject.transform.position = FindPos(position);
 
                 Selected.Position = position;
             }
@@ -666,7 +666,7 @@ public class scr_Board : MonoBehaviour
         DeleteMarked();
         if (Selected != null)
         {
-            Image img = ((Component)Selected).GetComponent<Image>();
+            Image img = Selected.GetComponent<Image>();
             img.color = Selected.IsWhite ? Data.Instance.white : Data.Instance.black;
         }
         FormationPiece.SetDirectionActive(false);
