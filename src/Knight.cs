@@ -78,26 +78,26 @@ public class Knight : ParentPion
         occuped = new Knight[8];
 
         formation = new List<ParentPion>();
-        Vector2[] formationPossibury = new Vector2[8];
+        Vector2[] neighbours = new Vector2[8];
 
         diffPos = new List<Vector2>();
 
         // Neighbours are listed so that each opposite pair sits at consecutive indices; for
         // example 6 and 5 give (-1,+1) and (+1,-1), the ascending diagonal.
-        formationPossibury[0] = Position + GetModify(6, 0);
-        formationPossibury[1] = Position + GetModify(5, 0);
-        formationPossibury[2] = Position + GetModify(2, 0);
-        formationPossibury[3] = Position + GetModify(3, 0);
-        formationPossibury[4] = Position + GetModify(4, 0);
-        formationPossibury[5] = Position + GetModify(7, 0);
-        formationPossibury[6] = Position + GetModify(0, 0);
-        formationPossibury[7] = Position + GetModify(1, 0);
+        neighbours[0] = Position + GetModify(6, 0);
+        neighbours[1] = Position + GetModify(5, 0);
+        neighbours[2] = Position + GetModify(2, 0);
+        neighbours[3] = Position + GetModify(3, 0);
+        neighbours[4] = Position + GetModify(4, 0);
+        neighbours[5] = Position + GetModify(7, 0);
+        neighbours[6] = Position + GetModify(0, 0);
+        neighbours[7] = Position + GetModify(1, 0);
 
         for (int i = 0; i < occuped.Length; i++)
         {
-            if (!Board.CheckCase(formationPossibury[i])) { continue; }
+            if (!Board.CheckCase(neighbours[i])) { continue; }
 
-            GameObject obj = Board.GetObject(formationPossibury[i]);
+            GameObject obj = Board.GetObject(neighbours[i]);
 
             if (obj)
             {
@@ -331,7 +331,7 @@ public class Knight : ParentPion
                     if (!canAttack && (k != posAndDirOrigin.secondDir || posAndDirOrigin.secondMove)) { continue; }
 
                     // Maps this branch to a result slot of its own, 8 to 15.
-                    int dir = 8 + 2 * i + k;
+                    int slot = 8 + 2 * i + k;
 
                     Vector2 secondPos = pos[i];
 
@@ -378,10 +378,10 @@ public class Knight : ParentPion
 
                         if (isFront && !stopRun2[k])
                         {
-                            result[dir].pos = secondPos;
-                            result[dir].dir = i;
-                            result[dir].secondDir = k;
-                            result[dir].secondMove = false;
+                            result[slot].pos = secondPos;
+                            result[slot].dir = i;
+                            result[slot].secondDir = k;
+                            result[slot].secondMove = false;
                         }
                     }
                 }

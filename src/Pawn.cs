@@ -59,7 +59,7 @@ public class Pawn : ParentPion
         // and 2 and 3 are right and left.
         int[] directions = { IsWhite ? 0 : 1, !IsWhite ? 0 : 1, 2, 3 };
 
-        bool direction4 = false;
+        bool pawnInFront = false;
 
         for (int i = 0; i < directions.Length; i++)
         {
@@ -75,15 +75,15 @@ public class Pawn : ParentPion
 
                 // The square one step in the opposite direction (index -2 negates the step), used
                 // to check for a friendly pawn beside this one on sideways moves.
-                Vector2 pos4 = Position + GetModify(directions[i], -2);
+                Vector2 oppositePos = Position + GetModify(directions[i], -2);
 
-                if (i > 0 && j < 1 && Board.CheckCase(pos4))
+                if (i > 0 && j < 1 && Board.CheckCase(oppositePos))
                 {
-                    GameObject result2 = Board.GetObject(pos4);
+                    GameObject opposite = Board.GetObject(oppositePos);
 
-                    if (result2)
+                    if (opposite)
                     {
-                        ParentPion parent = result2.GetComponent<ParentPion>();
+                        ParentPion parent = opposite.GetComponent<ParentPion>();
 
                         if (parent && parent.IsWhite == IsWhite && parent.GetComponent<Pawn>() != null)
                         {
@@ -118,7 +118,7 @@ public class Pawn : ParentPion
                             {
                                 frontPawn = parent;
 
-                                direction4 = true;
+                                pawnInFront = true;
 
                                 // A friendly pawn in front gives the pawn two squares of range
                                 // again, so it can follow the push.
@@ -144,7 +144,7 @@ public class Pawn : ParentPion
         }
 
         // Clears a stale push target so OnMoved does not push a pawn that is no longer in front.
-        if (!direction4) { frontPawn = null; }
+        if (!pawnInFront) { frontPawn = null; }
     }
     #endregion
 }

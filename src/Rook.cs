@@ -46,17 +46,17 @@ public class Rook : ParentPion
 
         formation = new List<ParentPion>();
 
-        Vector2[] formationPossibury = new Vector2[4];
-        formationPossibury[0] = Position + GetModify(0, 0);
-        formationPossibury[1] = Position + GetModify(1, 0);
-        formationPossibury[2] = Position + GetModify(2, 0);
-        formationPossibury[3] = Position + GetModify(3, 0);
+        Vector2[] neighbours = new Vector2[4];
+        neighbours[0] = Position + GetModify(0, 0);
+        neighbours[1] = Position + GetModify(1, 0);
+        neighbours[2] = Position + GetModify(2, 0);
+        neighbours[3] = Position + GetModify(3, 0);
 
         for (int i = 0; i < occuped.Length; i++)
         {
-            if (!Board.CheckCase(formationPossibury[i])) { continue; }
+            if (!Board.CheckCase(neighbours[i])) { continue; }
 
-            GameObject obj = Board.GetObject(formationPossibury[i]);
+            GameObject obj = Board.GetObject(neighbours[i]);
 
             if (obj)
             {

@@ -8,7 +8,7 @@ using UnityEngine;
 public class SalvoPiece : ParentPion
 {
     Dictionary<Vector2, List<Vector2>> Threat; //Current position salve, posisition checked
-    SalvoPiece[] occuped; //New positions of the pawn
+    SalvoPiece[] occuped; //Allied SalvoPieces on the six neighbouring squares
 
     const int range = 5;
 
@@ -263,28 +263,28 @@ public class SalvoPiece : ParentPion
         if (formation.Count > 1)
             Board.AddCase(Position, scr_Board.EColor.eSalve);
 
-        for (int modify = 4; modify < 8; modify++)
+        for (int dir = 4; dir < 8; dir++)
         {
             for (int i = 0; i < range; i++)
             {
                 // True means the group may keep going; false ends this direction.
-                bool stop = true;
+                bool run = true;
 
                 for (int j = 0; j < formation.Count; j++)
                 {
-                    Vector2 check = formation[j].Position + GetModify(modify, i - 1); //do 1st -> diagonale before dir
+                    Vector2 check = formation[j].Position + GetModify(dir, i - 1); //do 1st -> diagonale before dir
 
-                    if (!CheckDiagonale(modify, check))
+                    if (!CheckDiagonale(dir, check))
                     {
-                        stop = false;
+                        run = false;
                         break;
                     }
 
-                    check += GetModify(modify, 0); //do 2nd -> dir at i
+                    check += GetModify(dir, 0); //do 2nd -> dir at i
 
                     if (!Board.CheckCase(check))
                     {
-                        stop = false;
+                        run = false;
                         break;
                     }
 
@@ -302,7 +302,7 @@ public class SalvoPiece : ParentPion
                                 Board.AddCase(check, scr_Board.EColor.eBlack);
                         }
 
-                        stop = false;
+                        run = false;
                         break;
                     }
 
@@ -314,7 +314,7 @@ public class SalvoPiece : ParentPion
                     }
                 }
 
-                if (!stop)
+                if (!run)
                     break;
             }
         }

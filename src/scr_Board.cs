@@ -231,11 +231,11 @@ public class scr_Board : MonoBehaviour
     /// </summary>
     private void RecursiveCommandLine(ParentPion pion, int range)
     {
-        for (int ModifyCase = 0; ModifyCase < 8; ModifyCase++)
+        for (int dir = 0; dir < 8; dir++)
         {
-            for (int y = 0; y < range; y++)
+            for (int step = 0; step < range; step++)
             {
-                Vector2 testedPosition = pion.Position + ParentPion.GetModify(ModifyCase, y);
+                Vector2 testedPosition = pion.Position + ParentPion.GetModify(dir, step);
                 if (!CheckCase(testedPosition))
                 {
                     break;
@@ -508,7 +508,7 @@ public class scr_Board : MonoBehaviour
     /// </summary>
     public void Action(Vector2 position, bool kill, bool Move, ParentPion p = null, bool disactiveCalcul = false)
     {
-        ParentPion tmp = Selected;
+        ParentPion selectedBefore = Selected;
         if (p != null)
         {
             Selected = p;
@@ -531,7 +531,7 @@ public class scr_Board : MonoBehaviour
         // value saved on entry.
         if (Selected == null)
         {
-            Selected = tmp;
+            Selected = selectedBefore;
         }
         if (Move)
         {
@@ -596,7 +596,7 @@ public class scr_Board : MonoBehaviour
         }
         if (Selected == null)
         {
-            Selected = tmp;
+            Selected = selectedBefore;
         }
         if (!disactiveCalcul)
         {

@@ -17,12 +17,12 @@ public class scr_SpawnBases : MonoBehaviour {
 
         for (int i = 0; i < PosBases.Length; i++) //SpawnBases
         {
-            int Random = 5;
+            int prefab = 5;
             if (i != Capital[0] && i != Capital[1])
             {
-                Random = UnityEngine.Random.Range(0, 5);
+                prefab = Random.Range(0, 5);
             }
-            GetComponent<scr_Board>().AddBase(BasePrefab[Random], PosBases[i]);
+            GetComponent<scr_Board>().AddBase(BasePrefab[prefab], PosBases[i]);
         }
 	}
 }

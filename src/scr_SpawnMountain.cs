@@ -16,7 +16,7 @@ public class scr_SpawnMountain : MonoBehaviour
     private void CreateMountain(Vector2 pos)
     {
         int nbrBlock;
-        int X;
+        int offset;
 
         // Random.Range with ints excludes the upper bound, so 0 to 3 covers all four directions.
         EStateDir state = (EStateDir)Random.Range(0, 4);
@@ -33,27 +33,27 @@ public class scr_SpawnMountain : MonoBehaviour
         // blocks.
         if (nbrBlock == 5)
         {
-            X = Random.Range(-nbrBlock + 1, nbrBlock);
+            offset = Random.Range(-nbrBlock + 1, nbrBlock);
         }
         else if (Random.Range(0, 2) == 1)
         {
-            X = Random.Range(1, 3);
+            offset = Random.Range(1, 3);
         }
         else
         {
-            X = Random.Range(-2, 0);
+            offset = Random.Range(-2, 0);
         }
 
-        int pct2;
-        // The step sign follows the offset's sign, so the range grows back towards pos. For X = 3
-        // with dir (1,0) and pos (8,8), blocks go from (5,8) to (9,8).
-        if (X >= 0)
+        int step;
+        // The step sign follows the offset's sign, so the range grows back towards pos. For
+        // offset = 3 with dir (1,0) and pos (8,8), blocks go from (5,8) to (9,8).
+        if (offset >= 0)
         {
-            pct2 = 1;
+            step = 1;
         }
         else
         {
-            pct2 = -1;
+            step = -1;
         }
 
         Vector2 dir;
@@ -76,13 +76,13 @@ public class scr_SpawnMountain : MonoBehaviour
                 break;
         }
 
-        Vector2 tmp = pos - X * dir;
+        Vector2 blockPos = pos - offset * dir;
 
         for (int i = 0; i < nbrBlock; i++)
         {
             // false is passed here, while the pieces pass true.
-            GetComponent<scr_Board>().AddObject(Mountain, tmp, false);
-            tmp += dir * pct2;
+            GetComponent<scr_Board>().AddObject(Mountain, blockPos, false);
+            blockPos += dir * step;
         }
     }
 }
