@@ -74,12 +74,10 @@ public abstract class ParentPion : MonoBehaviour
         // another member stays for another pass, and the loop only ends once that square empties.
         while (formation.Count > 0)
         {
-            List<ParentPion> temp = new List<ParentPion>();
+            List<ParentPion> handled = new List<ParentPion>();
 
             for (int i = 0; i < formation.Count; i++)
             {
-                bool found = false;
-
                 Vector2 newPos = formation[i].Position + diff;
 
                 GameObject obj = Board.GetObject(newPos);
@@ -91,23 +89,22 @@ public abstract class ParentPion : MonoBehaviour
                     // A wall or a friendly piece outside the group keeps this member where it is.
                     if (parent == null || (parent.IsWhite == IsWhite && !formation.Contains(parent)))
                     {
-                        temp.Add(formation[i]);
+                        handled.Add(formation[i]);
                     }
                     else if (parent.IsWhite != IsWhite)
                     {
                         Board.Action(newPos, true, true, formation[i], true);
-                        temp.Add(formation[i]);
-                        found = true;
+                        handled.Add(formation[i]);
                     }
                 }
-                else if (!found)
+                else
                 {
-                    temp.Add(formation[i]);
+                    handled.Add(formation[i]);
                     Board.Action(newPos, false, true, formation[i], true);
                 }
             }
 
-            foreach (ParentPion item in temp)
+            foreach (ParentPion item in handled)
             {
                 formation.Remove(item);
             }

@@ -909,8 +909,7 @@ public class scr_Board : MonoBehaviour
     {
         float xCase = Screen.width / 30.0f;
         float yCase = Screen.height / 20.0f;
-        Vector2 PosZero = new Vector2((CasePos.x + 1 + 0.5f) * xCase, (18 - CasePos.y + 0.5f) * yCase);
-        return PosZero;
+        return new Vector2((CasePos.x + 1 + 0.5f) * xCase, (18 - CasePos.y + 0.5f) * yCase);
     }
     #region Controls
     /// <summary>
@@ -924,9 +923,8 @@ public class scr_Board : MonoBehaviour
         float xCase = Screen.width / 30.0f;
         float yCase = Screen.height / 20.0f;
         int x; int y;
-        Vector3 MouseInput = (Input.mousePosition);
 
-        x = (int)Mathf.Floor(MouseInput.x / xCase) - 1;
+        x = (int)Mathf.Floor(Input.mousePosition.x / xCase) - 1;
         y = (int)Mathf.Floor((Screen.height - Input.mousePosition.y) / yCase) - 1;
 
         if (x >= 0 && x < 28 && y >= 0 && y < 18)
