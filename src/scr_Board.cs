@@ -552,10 +552,6 @@ public class scr_Board : MonoBehaviour
 
                 Selected.Position = position;
             }
-            if (!disactiveCalcul)
-            {
-                Selected.OnMoved();
-            }
             // Entering a base darkens it, and an EY base changes owner: the previous holder's
             // count is released before the mover's count goes up. Leaving a base lightens it and
             // releases the mover's EY count.
@@ -592,6 +588,12 @@ public class scr_Board : MonoBehaviour
                             break;
                     }
                 }
+            }
+            // OnMoved comes after the bases, as its own moves (a pawn's follower, a formation's
+            // members) can enter the square just left and end with Selected cleared.
+            if (!disactiveCalcul)
+            {
+                Selected.OnMoved();
             }
         }
         if (Selected == null)

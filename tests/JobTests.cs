@@ -136,6 +136,15 @@ public class JobTests
         Assert.Equal(" .", Cell(10, 5));
         Run("click 2 10", "click 10 8", "click 10 9", "click 25 2", "click 26 2", "click 10 7");
         Assert.Equal(new[] { " +", "  " }, new[] { Cell(10, 6), Cell(10, 5) });
+
+        // Leaving the capital (4,12), the pawn's follower takes its place.
+        scr_Board board = Start();
+        Place(Piece.Pawn, true, 4, 12);
+        follower = Place(Piece.Pawn, true, 4, 13);
+        Run("click 4 12", "click 4 11");
+        Assert.Same(follower.gameObject, At(4, 12));
+        Assert.True(Shown("TurnBlack"));
+        Assert.Equal(new Color(0.5f, 0.5f, 0.5f), board.Bases.Find(b => b.pos == new Vector2(4, 12)).sprite.GetComponent<Image>().color);
     }
 
     [Fact]
